@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using MailManager;
-
 using Newtonsoft.Json;
 
 namespace DorsaVio.Functions

@@ -72,6 +72,15 @@ namespace DorsaVio.Functions
 			};
 		}
 		/// <summary>
+		/// Returns the System.Windows.Media Color of a color text.
+		/// </summary>
+		/// <param name="color">The color text, as the overload with a default reads it.</param>
+		/// <returns>The color; black when the text is blank or bad.</returns>
+		public static System.Windows.Media.Color _getColor(string color)
+		{
+			return _getColor(color, Colors.Black);
+		}
+		/// <summary>
 		/// Returns the Color structure of a RGBA Color.
 		/// </summary>
 		/// <param name="color">The System.Windows.Media color.</param>

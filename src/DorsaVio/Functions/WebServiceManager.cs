@@ -1,0 +1,6 @@
+namespace DorsaVio.Functions
+{
+    public class WebServiceManager
+    {
+    }
+}

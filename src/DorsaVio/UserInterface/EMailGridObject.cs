@@ -1,0 +1,6 @@
+namespace DorsaVio.UserInterface
+{
+    public class EMailGridObject
+    {
+    }
+}
