@@ -26,6 +26,7 @@ namespace MailClient.Tests
             {
                 File.Delete(ConfigFile(name));
             }
+            File.Delete(Path.Combine(RunTime.__applicationLogFilePath, "ConfigManager.txt"));
         }
 
         [Fact]

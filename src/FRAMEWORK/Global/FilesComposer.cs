@@ -110,15 +110,15 @@ namespace FRAMEWORK.Global {
                                 string fileName,
                                 bool deleteOriginFile = true) {
             if (!string.IsNullOrEmpty(outputPath) && !string.IsNullOrEmpty(fileName)) {
-                // Parts are found by name prefix only and joined in the order Directory.GetFiles
-                // returns them, so correct order depends on the fixed-width numbering.
+                // Parts are found by name prefix only and joined in name order, which is part order
+                // thanks to the fixed-width numbering.
                 var filesToMerge = this._getFilesToMerge(outputPath, Path.GetFileNameWithoutExtension(fileName));
                 if (filesToMerge.Length <= 0) {
                     return;
                 }
-                // OpenOrCreate does not truncate, so an existing longer target file keeps its
-                // extra bytes at the end.
-                using (FileStream fileStream = new FileStream(Path.Combine(outputPath, fileName), FileMode.OpenOrCreate, FileAccess.Write)) {
+                Array.Sort(filesToMerge, StringComparer.Ordinal);
+                // Create truncates, so an existing longer target file keeps no bytes of its own.
+                using (FileStream fileStream = new FileStream(Path.Combine(outputPath, fileName), FileMode.Create, FileAccess.Write)) {
                     foreach (var file in filesToMerge) {
                         var counter = 0;
                         byte[] buffer = new byte[1024];
