@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -123,6 +125,31 @@ namespace DorsaVio.Functions
             {
                 return null;
             }
+        }
+
+        /// <summary>
+        /// The key=value lines of a UTF-8 text file, keys and values trimmed and keys compared
+        /// with the comparer; null when the file is missing or unreadable.
+        /// </summary>
+        internal static Dictionary<string, string>  _readKeyValueFile(string filePath, StringComparer comparer)
+        {
+            string                          content = _getFileStream(filePath, Encoding.UTF8);
+            Dictionary<string, string>      values = null;
+
+            if (content != null)
+            {
+                values = new Dictionary<string, string>(comparer);
+
+                foreach (string line in content.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (line.IndexOf("=") > 0)
+                    {
+                        values[line.Substring(0, line.IndexOf("=")).Trim()] = line.Substring(line.IndexOf("=") + 1).Trim();
+                    }
+                }
+            }
+
+            return values;
         }
     }
 }

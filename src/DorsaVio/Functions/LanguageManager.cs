@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace DorsaVio.Functions
 {
@@ -31,7 +30,7 @@ namespace DorsaVio.Functions
             {
                 if (___texts == null)
                 {
-                    ___texts = _loadTexts();
+                    ___texts = IO._readKeyValueFile(Path.Combine(RunTime.__applicationLanguagePath, ___language.ToString() + ".lng"), StringComparer.Ordinal) ?? new Dictionary<string, string>();
                 }
 
                 if (!string.IsNullOrEmpty(key) && ___texts.ContainsKey(key))
@@ -45,25 +44,6 @@ namespace DorsaVio.Functions
             }
 
             return value;
-        }
-
-        private Dictionary<string, string>      _loadTexts()
-        {
-            Dictionary<string, string>          texts = new Dictionary<string, string>();
-            string                              content = IO._getFileStream(Path.Combine(RunTime.__applicationLanguagePath, ___language.ToString() + ".lng"), Encoding.UTF8);
-
-            if (content != null)
-            {
-                foreach (string line in content.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    if (line.IndexOf("=") > 0)
-                    {
-                        texts[line.Substring(0, line.IndexOf("=")).Trim()] = line.Substring(line.IndexOf("=") + 1).Trim();
-                    }
-                }
-            }
-
-            return texts;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace DorsaVio.Functions
         {
             bool                                value = false;
 
-            ___settings.Clear();
+            ___settings = new Dictionary<string, string>();
             ___themeName = null;
 
             try
@@ -43,18 +43,11 @@ namespace DorsaVio.Functions
                 if (!string.IsNullOrEmpty(themeName))
                 {
                     string                      cfgName = themeName.Split('\\')[themeName.Split('\\').Length - 1];
-                    string                      content = IO._getFileStream(Path.Combine(RunTime.__applicationThemeSkinPath, themeName, cfgName + ".cfg"));
+                    Dictionary<string, string>  settings = IO._readKeyValueFile(Path.Combine(RunTime.__applicationThemeSkinPath, themeName, cfgName + ".cfg"), StringComparer.OrdinalIgnoreCase);
 
-                    if (content != null)
+                    if (settings != null)
                     {
-                        foreach (string line in content.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
-                        {
-                            if (line.IndexOf("=") > 0)
-                            {
-                                ___settings[line.Substring(0, line.IndexOf("=")).Trim().ToLower()] = line.Substring(line.IndexOf("=") + 1).Trim();
-                            }
-                        }
-
+                        ___settings = settings;
                         ___themeName = themeName;
                         value = true;
                     }
@@ -82,7 +75,7 @@ namespace DorsaVio.Functions
                     _init(themeName);
                 }
 
-                string                          backgroundColor = _getSetting((windowName ?? "").ToLower() + ".backgroundcolor");
+                string                          backgroundColor = _getSetting(windowName + ".backgroundcolor");
 
                 if (window != null && !string.IsNullOrEmpty(backgroundColor))
                 {
