@@ -52,6 +52,29 @@ namespace MailClient.Tests
         }
 
         [Fact]
+        public void OnlyErrorDialogsHidesTheSuccessMessageButStillAsksAndShowsErrors()
+        {
+            string log = Path.Combine(RunTime.__applicationLogFilePath, "MessageBoxHelper.txt");
+            File.Delete(log);
+            RunTime._configManager.__showOnlyErrorDialogs = true;
+            try
+            {
+                // Under Mono every dialog that is shown fails and is logged.
+                MessageBoxHelper._showMessageBox(RunTime.MessageBoxType.Information, "Achtung!", "VorgangErfolgreich");
+                Assert.False(File.Exists(log));
+                MessageBoxHelper._showMessageBox(RunTime.MessageBoxType.Error, "Achtung!", "VorgangGescheitert");
+                Assert.True(File.Exists(log));
+                File.Delete(log);
+                ContactHelper._importContactVCD(Card(_cardName, "BEGIN:VCARD\r\nFN:Anna\r\nEND:VCARD\r\n"));
+                Assert.True(File.Exists(log));
+            }
+            finally
+            {
+                RunTime._configManager.__showOnlyErrorDialogs = false;
+            }
+        }
+
+        [Fact]
         public void OtherFilesAndStoredCardsAreLeftAlone()
         {
             string other = Card(Path.ChangeExtension(_cardName, ".txt"), "not a card");

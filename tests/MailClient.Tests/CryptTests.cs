@@ -45,6 +45,35 @@ namespace MailClient.Tests
                 File.WriteAllText(path, Crypt._enCryptZenlaTecData("a=1\r\nb=2\r\n"));
                 Assert.True(Crypt._deCryptZenlaTecFile(path));
                 Assert.Equal("a=1\r\nb=2\r\n", File.ReadAllText(path));
+
+                // Data of another computer can't be decrypted here: the file stays as it is.
+                string foreign = "<!4UC#!>" + Crypt._enCryptString("a=1", "another computer");
+                File.WriteAllText(path, foreign);
+                Assert.False(Crypt._deCryptZenlaTecFile(path));
+                Assert.Equal(foreign, File.ReadAllText(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void PlainFileIsEncryptedOnceAndDecryptsBack()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(path, "a=1\r\nb=2\r\n");
+                Assert.True(Crypt._enCryptFile(path));
+                Assert.StartsWith("<!4UC#!>", File.ReadAllText(path));
+                Assert.True(Crypt._deCryptZenlaTecFile(path));
+                Assert.Equal("a=1\r\nb=2\r\n", File.ReadAllText(path));
+
+                Assert.True(Crypt._enCryptFile(path, false));
+                Assert.StartsWith("<!4AC#!>", File.ReadAllText(path));
+                Assert.True(Crypt._deCryptZenlaTecFile(path));
+                Assert.Equal("a=1\r\nb=2\r\n", File.ReadAllText(path));
             }
             finally
             {

@@ -58,6 +58,10 @@ namespace MailClient.Tests
             Assert.Equal("", _data._getValueFromDataTable(table, 0, "Missing"));
             Assert.Equal("Carla", _data._getValueFromDataTable("SELECT Name FROM Contacts WHERE ID = 3", 0, 0));
 
+            DataTable joined = _data._getDataTable("SELECT a.ID, b.ID FROM Contacts a JOIN Contacts b ON b.ID = a.ID + 1 ORDER BY a.ID");
+            Assert.Equal(3, joined.Rows.Count);
+            Assert.Equal("2", joined.Rows[0][1].ToString());
+
             Assert.Equal(2, _data._getRowCount("Contacts", "Name", "Anna", null));
             Assert.Equal(1, _data._getRowCount("Contacts", "Name", "Anna", "ID > 1"));
 

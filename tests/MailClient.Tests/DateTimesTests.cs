@@ -26,6 +26,7 @@ namespace MailClient.Tests
             Assert.Equal(new DateTime(2026, 12, 24, 10, 30, 0), DateTimes._getFormatDateTime("2026-12-24T10:30:00Z").ToUniversalTime());
             Assert.Equal(new DateTime(2026, 12, 24), DateTimes._getFormatDate("24.12.2026"));
             Assert.Equal("2026-12-24T10:30:15Z", DateTimes._getFormatDateTimeISO8601("2026-12-24 10:30:15"));
+            Assert.Equal("2026-12-24T10:30:00Z", DateTimes._getFormatDateTimeISO8601("2026-12-24T10:30:00Z"));
             Assert.Null(DateTimes._getFormatDateTimeOrNull("kein Datum"));
         }
 
@@ -47,10 +48,10 @@ namespace MailClient.Tests
         {
             var start = new DateTime(2026, 12, 24, 10, 30, 0);
             var end = new DateTime(2026, 12, 27, 12, 35, 0);
-            Assert.Equal("02:05", DateTimes._getDateDiff(start, end));
+            Assert.Equal("74:05", DateTimes._getDateDiff(start, end));
             Assert.Equal("03", DateTimes._getDateDiff(start, end, DateTimes.DateDiffType.Days));
             Assert.Equal(3, DateTimes._getDaysDiff(start, end));
-            Assert.Equal(2, DateTimes._getMonthDiff(new DateTime(2026, 12, 1), new DateTime(2026, 10, 1)));
+            Assert.Equal(2, DateTimes._getMonthDiff(new DateTime(2026, 10, 1), new DateTime(2026, 12, 1)));
             Assert.Equal("Donnerstag", DateTimes._getDayOfWeek(start, new CultureInfo("de-DE")));
             Assert.True(DateTimes._isDayBetweenDates((int)DayOfWeek.Sunday, start, end));
             Assert.False(DateTimes._isDayBetweenDates((int)DayOfWeek.Monday, start, end));

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using FRAMEWORK.Global;
@@ -37,6 +38,43 @@ namespace MailClient.Tests
             composer._mergeFiles(output, "data.bin");
             Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(output, "data.bin")));
             Assert.Empty(Directory.GetFiles(output, "*.part"));
+        }
+
+        [Fact]
+        public void PartsBeyondTheWidthOtherFilesPartsAndChunksOfGigabytes()
+        {
+            string input = Path.Combine(_folder, "data.bin");
+            string output = Path.Combine(_folder, "out");
+            Directory.CreateDirectory(output);
+            byte[] bytes = Enumerable.Range(0, 12).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(input, bytes);
+            File.WriteAllBytes(Path.Combine(output, "data2.0.bin.part"), new byte[] { 99 });
+
+            var composer = new FilesComposer(1);
+            composer._splitFileBySizeOfFiles(input, output, 1);
+            Assert.True(File.Exists(Path.Combine(output, "data.11.bin.part")));
+            composer._mergeFiles(output, "data.bin");
+            Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(output, "data.bin")));
+            Assert.True(File.Exists(Path.Combine(output, "data2.0.bin.part")));
+
+            composer._splitFileBySizeOfFiles(input, output, 2, FilesComposer.SizeType.GBytes);
+            Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(output, "data.0.bin.part")));
+            Assert.False(File.Exists(Path.Combine(output, "data.1.bin.part")));
+        }
+
+        [Fact]
+        public void PartsAreKeptWhenTheMergedFileCannotBeWritten()
+        {
+            string input = Path.Combine(_folder, "data.bin");
+            string output = Path.Combine(_folder, "out");
+            Directory.CreateDirectory(output);
+            File.WriteAllBytes(input, new byte[25000]);
+            new FilesComposer()._splitFileBySizeOfFiles(input, output, 1, FilesComposer.SizeType.KBytes);
+            // The merged file lands on a full disk.
+            Process.Start("ln", "-s /dev/full \"" + Path.Combine(output, "data.bin") + "\"").WaitForExit();
+
+            Assert.Throws<IOException>(() => new FilesComposer()._mergeFiles(output, "data.bin"));
+            Assert.Equal(25, Directory.GetFiles(output, "*.part").Length);
         }
     }
 }

@@ -17,6 +17,7 @@ namespace MailClient.Tests
             Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), SkinControlsHelper._getColor("10;20;30", Color.Red).ToArgb());
             Assert.Equal(Color.FromArgb(40, 10, 20, 30).ToArgb(), SkinControlsHelper._getColor("40,10,20,30", Color.Red).ToArgb());
             Assert.Equal(Color.FromArgb(255, 16, 32, 48).ToArgb(), SkinControlsHelper._getColor("#FF102030", Color.Red).ToArgb());
+            Assert.Equal(Color.FromArgb(255, 16, 32, 48).ToArgb(), SkinControlsHelper._getColor("#102030", Color.Red).ToArgb());
             Assert.Equal(Color.Red, SkinControlsHelper._getColor("rgba(1,2,3,4)", Color.Red));
             Assert.Equal(Color.Red, SkinControlsHelper._getColor("#XYZ", Color.Red));
             Assert.Equal(Color.Red, SkinControlsHelper._getColor("", Color.Red));

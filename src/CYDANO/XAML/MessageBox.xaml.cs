@@ -96,8 +96,8 @@ namespace CYDANO.XAML {
                 ControlsHelper._setTextBlockMaxFontSize(this.TextBlockMessage, 40, 16);
                 ControlsHelper._setTextBlockMaxFontSize(this.TextBlockError, 40, 16);
                 // IsVisible is still false while loading even for a Visible block, so the row
-                // height rule depends on that state at this point.
-                if (!this.TextBlockError.IsVisible) {
+                // is collapsed by the Visibility set above.
+                if (this.TextBlockError.Visibility != Visibility.Visible) {
                     this.RowDefinitionError.Height = new System.Windows.GridLength(0);
                 }
                 if (this.__showCancel) {

@@ -685,7 +685,7 @@ namespace DorsaVio.Functions
                                                     break;
 
                                                 case "webbrowserstartsite":
-                                                    __webBrowserStartSite = setting.Split('=')[1].Trim();
+                                                    __webBrowserStartSite = setting.Substring(setting.IndexOf('=') + 1).Trim();
                                                     break;
 
                                                 case "enableemailpreview":
@@ -1034,6 +1034,8 @@ namespace DorsaVio.Functions
                                                     break;
 
                                                 case "updatecheckonstart":
+                                                    break;
+
                                                 case "autocollapsinactiveemailaccounts":
                                                     if (Validation._isBool(setting.Split('=')[1].Trim()))
                                                     {
@@ -1535,7 +1537,7 @@ namespace DorsaVio.Functions
                     {
                         // A single path without a '|' separator is turned into a one-entry list
                         // ("x" becomes "x|") if that file still exists, so the removal below can
-                        // find it.
+                        // find it; otherwise it is dropped.
                         if (__defaultDraft.IndexOf("|") < 0)
                         {
                             if (IO._existFile(__defaultDraft))
@@ -1544,7 +1546,7 @@ namespace DorsaVio.Functions
                             }
                             else
                             {
-                                __defaultDraft = __defaultDraft ?? "";
+                                __defaultDraft = "";
                             }
                         }
 

@@ -25,10 +25,11 @@ namespace DorsaVio.Functions
 		public static IEnumerable<T> _findVisualChildren<T>(DependencyObject depObj) where T : DependencyObject
 		{
 			// A null root still yields one default (null) entry, so callers can receive a null
-			// element, and the loop below then runs on the null root.
+			// element; the walk then ends there.
 			if (depObj == null)
 			{
 				yield return default(T);
+				yield break;
 			}
 
 			// The walk is depth first: each matching child is yielded before its own descendants.
@@ -72,8 +73,8 @@ namespace DorsaVio.Functions
 
 				T childType = child as T;
 
-				// Only children that are not a T are searched further, so a T with the wrong name
-				// hides any matching T nested beneath it.
+				// Children that are not a T, and a T with another name, are searched further, so a
+				// matching T nested beneath either is found.
 				if (childType == null)
 				{
 					foundChild = _findControl<T>(child, childName);
@@ -90,6 +91,11 @@ namespace DorsaVio.Functions
 						foundChild = (T)child;
 						break;
 					}
+
+					foundChild = _findControl<T>(child, childName);
+
+					if (foundChild != null)
+						break;
 				}
 				else
 				{
@@ -216,14 +222,14 @@ namespace DorsaVio.Functions
 						}
 						else if (listItem.GetType() == typeof(CheckBox))
 						{
-							// A matching CheckBox is ticked but does not set existItem, so the
-							// method returns false for it.
+							// A matching CheckBox is ticked and counts as an existing item.
 							CheckBox itemCheckBox = (CheckBox)listItem;
 							if (itemCheckBox != null && itemCheckBox.Tag != null)
 							{
 								if (itemCheckBox.Tag.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
 								{
 									itemCheckBox.IsChecked = true;
+									existItem = true;
 									break;
 								}
 							}

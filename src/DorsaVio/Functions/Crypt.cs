@@ -222,8 +222,8 @@ namespace DorsaVio.Functions
                                 bufferValue = bufferValue.Replace("\0", "");
                             }
 
-                            // File ohne Header
-                            value = IO._createTextFile(filePath, bufferValue, false);
+                            // File ohne Header; a file that can't be decrypted stays as it is
+                            value = !string.IsNullOrEmpty(bufferValue) && IO._createTextFile(filePath, bufferValue, false);
                         }
                     }
                 }
@@ -253,12 +253,14 @@ namespace DorsaVio.Functions
 
                         if (!string.IsNullOrEmpty(buffer))
                         {
-                            File.WriteAllText(filePath, _enCryptZenlaTecData(buffer), Encoding.Default);
+                            buffer = "<!4AC#!>" + buffer;
+                            File.WriteAllText(filePath, buffer, Encoding.Default);
+                            value = true;
                         }
                     }
 
-                    // VERSCHLÜSSELT WURDE AC
-                    else if (enableUC && buffer.StartsWith("<!4AC#!>"))
+                    // VERSCHLÜSSELT WURDE AC (also a file just encrypted above)
+                    if (enableUC && buffer.StartsWith("<!4AC#!>"))
                     {
                         buffer = buffer.Substring(8);
                         buffer = _deCryptString(buffer, DefaultKey);
@@ -266,6 +268,7 @@ namespace DorsaVio.Functions
                         if (!string.IsNullOrEmpty(buffer))
                         {
                             File.WriteAllText(filePath, _enCryptZenlaTecData(buffer), Encoding.Default);
+                            value = true;
                         }
                     }
                 }

@@ -271,7 +271,10 @@ namespace DorsaVio.Functions
 
         public static string            _getFormatDateTimeISO8601(string dateTime)
         {
-            return _getFormatDateTime(dateTime).ToString("yyyy-MM-ddTHH:mm:ssZ");
+            // A UTC text ("...Z") comes back as local time; it is turned back to UTC before the Z
+            DateTime                    value = _getFormatDateTime(dateTime);
+
+            return (value.Kind == DateTimeKind.Local ? value.ToUniversalTime() : value).ToString("yyyy-MM-ddTHH:mm:ssZ");
         }
 
 
@@ -308,7 +311,7 @@ namespace DorsaVio.Functions
 
                     case DateDiffType.Time:
 
-                        value = Format._formatNumeric(time.Hours.ToString()) 
+                        value = Format._formatNumeric(((int)time.TotalHours).ToString()) 
                                 + ":" 
                                 + Format._formatNumeric(time.Minutes.ToString());
                         break;
@@ -483,7 +486,7 @@ namespace DorsaVio.Functions
         //*********************************************************************************************
         public static int               _getMonthDiff(DateTime start, DateTime end)
         {
-            return (start.Year * 12 + start.Month) - (end.Year * 12 + end.Month);
+            return (end.Year * 12 + end.Month) - (start.Year * 12 + start.Month);
         }
 
 

@@ -169,7 +169,7 @@ namespace DorsaVio.Functions
                                 eMailFolderType = EMailFolderType.OutBox;
                             }
 
-                            if (di.Name.Trim().ToLower().StartsWith("entwürfe") || di.Name.Trim().ToLower() == "draft")
+                            if (di.Name.Trim().ToLower().StartsWith("entwürfe") || di.Name.Trim().ToLower() == "draft" || di.Name.Trim().ToLower() == "drafts")
                             {
                                 eMailFolderType = EMailFolderType.Draft;
                             }

@@ -80,10 +80,12 @@ namespace DorsaVio.Functions
 
                                 // Append mode with the system ANSI code page. Characters outside
                                 // that code page may not survive.
-                                StreamWriter w = new StreamWriter(fileName, true, Encoding.Default);
-                                w.Write(text);
-                                w.Flush();
-                                w.Close();
+                                using (StreamWriter w = new StreamWriter(fileName, true, Encoding.Default))
+                                {
+                                    w.Write(text);
+                                    w.Flush();
+                                    w.Close();
+                                }
 
                                 fi = new FileInfo(fileName);
                                 // Resets attributes such as read-only or hidden so later appends

@@ -178,9 +178,9 @@ namespace DorsaVio.Functions
             DialogResult dialogResult = DialogResult.Cancel;
             try
             {
-                // Read as (Error and not __showOnlyErrorDialogs) or not Error. When that flag is
-                // set, error dialogs are suppressed and Cancel is returned.
-                if (messageBoxType == MessageBoxType.Error && !_configManager.__showOnlyErrorDialogs || messageBoxType != MessageBoxType.Error)
+                // When __showOnlyErrorDialogs is set, information and warning dialogs are
+                // suppressed and Cancel is returned; errors and questions still show.
+                if (messageBoxType == MessageBoxType.Error || messageBoxType == MessageBoxType.Question || !_configManager.__showOnlyErrorDialogs)
                 {
                     dialogResult = _showMessageBox(title, message, true, false, null, null, true, null, youtTubeIDs);
                 }
@@ -204,7 +204,7 @@ namespace DorsaVio.Functions
             DialogResult dialogResult = DialogResult.Cancel;
             try
             {
-                if (messageBoxType == MessageBoxType.Error && !_configManager.__showOnlyErrorDialogs || messageBoxType != MessageBoxType.Error)
+                if (messageBoxType == MessageBoxType.Error || messageBoxType == MessageBoxType.Question || !_configManager.__showOnlyErrorDialogs)
                 {
                     // Error dialogs are not topmost. All other types are.
                     dialogResult = _showMessageBox(title, message, showOK, showCancel, buttonOkText, buttonCancelText, messageBoxType != MessageBoxType.Error, null, youtTubeIDs);

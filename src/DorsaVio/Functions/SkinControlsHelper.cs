@@ -128,15 +128,17 @@ namespace DorsaVio.Functions
 					}
 					else if (newColor.StartsWith("#"))
 					{
-						// A hex value with 6 digits has alpha 0, so it comes out fully
-						// transparent. Only an 8-digit AARRGGBB value is opaque.
+						// A hex value with 6 digits (RRGGBB) is opaque; 8 digits are AARRGGBB.
 						resultColor = System.Drawing.Color.FromArgb(int.Parse(newColor.Replace("#", ""), System.Globalization.NumberStyles.HexNumber));
+						if (newColor.Replace("#", "").Length == 6)
+							resultColor = System.Drawing.Color.FromArgb(255, resultColor);
 					}
 					else
 					{
-						// FromName does not throw for unknown names; it returns a colour with all
-						// channels 0 rather than defaultColor.
+						// FromName does not throw for unknown names; those keep defaultColor.
 						resultColor = System.Drawing.Color.FromName(newColor.Trim().ToLower());
+						if (!resultColor.IsKnownColor)
+							resultColor = defaultColor;
 					}
 				}
 			}
@@ -350,10 +352,8 @@ namespace DorsaVio.Functions
 				// percentSize is a fraction, so 0.8 means 80 % of the primary screen.
 				window.Width = System.Windows.SystemParameters.PrimaryScreenWidth * percentSize;
 				window.Height = System.Windows.SystemParameters.PrimaryScreenHeight * percentSize;
-				window.Left = (System.Windows.SystemParameters.PrimaryScreenWidth - window.Width) / 2;
-				window.Top = (System.Windows.SystemParameters.PrimaryScreenHeight - window.Height) / 2;
 
-				// The caps are applied after centring, so a capped window is no longer centred.
+				// The caps are applied before centring, so a capped window is centred too.
 				if (maxHeight > 0 && window.Height > maxHeight)
 				{
 					window.Height = maxHeight;
@@ -362,6 +362,8 @@ namespace DorsaVio.Functions
 				{
 					window.Width = maxWidth;
 				}
+				window.Left = (System.Windows.SystemParameters.PrimaryScreenWidth - window.Width) / 2;
+				window.Top = (System.Windows.SystemParameters.PrimaryScreenHeight - window.Height) / 2;
 			}
 
 		}

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace FRAMEWORK.Global {
     /// <summary>
@@ -49,9 +51,9 @@ namespace FRAMEWORK.Global {
                                             string ouputPath,
                                             int chunkSize,
                                             SizeType sizeType = SizeType.Bytes) {
-            // The chunk size is an int, so a scaled size above int.MaxValue overflows; for example
-            // 2 GBytes gives 2 * 1024^3, which does not fit.
-            int fileSize = sizeType == SizeType.Bytes ? chunkSize : this._getFileSize(chunkSize, sizeType);
+            // The scaled size is a long, as 2 GBytes and more do not fit in an int; the buffer holds
+            // at most 1 MB of it at a time.
+            long fileSize = sizeType == SizeType.Bytes ? chunkSize : this._getFileSize(chunkSize, sizeType);
             using (FileStream fileStream = new FileStream(inputFile, FileMode.Open, FileAccess.Read)) {
                 int position = 0;
                 // Each outer pass writes one part file of at most fileSize bytes; the last part
@@ -60,8 +62,8 @@ namespace FRAMEWORK.Global {
                     using (FileStream fileStreamOut = new FileStream(Path.Combine(ouputPath, Path.GetFileName(this._preparePathFileName(inputFile, position))), FileMode.Create, FileAccess.Write)) {
                         var nRead = fileSize;
                         int bytesRead;
-                        byte[] buffer = new byte[fileSize];
-                        while (nRead > 0 && (bytesRead = fileStream.Read(buffer, 0, Math.Min(nRead, fileSize))) > 0) {
+                        byte[] buffer = new byte[Math.Min(fileSize, 1024 * 1024)];
+                        while (nRead > 0 && (bytesRead = fileStream.Read(buffer, 0, (int)Math.Min(nRead, buffer.Length))) > 0) {
                             fileStreamOut.Write(buffer, 0, bytesRead);
                             nRead -= bytesRead;
                         }
@@ -71,14 +73,14 @@ namespace FRAMEWORK.Global {
             }
         }
 
-        private int _getFileSize(int chunkSize, SizeType sizeType) {
+        private long _getFileSize(int chunkSize, SizeType sizeType) {
             switch (sizeType) {
                 case SizeType.KBytes:
-                    return chunkSize * 1024;
+                    return chunkSize * 1024L;
                 case SizeType.MBytes:
-                    return chunkSize * 1024 * 1024;
+                    return chunkSize * 1024L * 1024;
                 case SizeType.GBytes:
-                    return chunkSize * 1024 * 1024 * 1024;
+                    return chunkSize * 1024L * 1024 * 1024;
             }
             return chunkSize;
         }
@@ -110,13 +112,11 @@ namespace FRAMEWORK.Global {
                                 string fileName,
                                 bool deleteOriginFile = true) {
             if (!string.IsNullOrEmpty(outputPath) && !string.IsNullOrEmpty(fileName)) {
-                // Parts are found by name prefix only and joined in name order, which is part order
-                // thanks to the fixed-width numbering.
-                var filesToMerge = this._getFilesToMerge(outputPath, Path.GetFileNameWithoutExtension(fileName));
+                // Only this file's parts are found, in part number order.
+                var filesToMerge = this._getFilesToMerge(outputPath, fileName);
                 if (filesToMerge.Length <= 0) {
                     return;
                 }
-                Array.Sort(filesToMerge, StringComparer.Ordinal);
                 // Create truncates, so an existing longer target file keeps no bytes of its own.
                 using (FileStream fileStream = new FileStream(Path.Combine(outputPath, fileName), FileMode.Create, FileAccess.Write)) {
                     foreach (var file in filesToMerge) {
@@ -127,11 +127,13 @@ namespace FRAMEWORK.Global {
                                 fileStream.Write(buffer, 0, counter);
                             }
                         }
-                        // Each part is deleted right after it is copied; if the merge fails
-                        // midway, the parts already copied are gone.
-                        if (deleteOriginFile) {
-                            File.Delete(file);
-                        }
+                    }
+                }
+                // The parts are deleted only once the whole file is written; if the merge fails
+                // midway, they are all kept.
+                if (deleteOriginFile) {
+                    foreach (var file in filesToMerge) {
+                        File.Delete(file);
                     }
                 }
             }
@@ -141,10 +143,11 @@ namespace FRAMEWORK.Global {
 
         #region _getFilesToMerge
 
-        private string[] _getFilesToMerge(string outPutPath, string fileNameWithoutExtension) {
-            // The pattern is <name>*.part, so other .part files that start with the same name are
-            // picked up as well.
-            return Directory.GetFiles(outPutPath, fileNameWithoutExtension + "*" + FilesComposer.__cutUpExtension);
+        private string[] _getFilesToMerge(string outPutPath, string fileName) {
+            // The parts are <name>.<number><extension>.part; other files whose name starts the same
+            // are left out. Numbers of one width sort by name, a longer number comes later.
+            var pattern = new Regex("^" + Regex.Escape(Path.GetFileNameWithoutExtension(fileName) + __separator) + "[0-9]+" + Regex.Escape(Path.GetExtension(fileName) + __cutUpExtension) + "$", RegexOptions.IgnoreCase);
+            return Directory.GetFiles(outPutPath).Where(file => pattern.IsMatch(Path.GetFileName(file))).OrderBy(file => file.Length).ThenBy(file => file, StringComparer.Ordinal).ToArray();
         }
 
         #endregion

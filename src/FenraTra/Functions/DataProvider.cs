@@ -47,6 +47,13 @@ namespace FenraTra.Functions
                             DataRow         dataRow = schemaTable.Rows[x];
                             string          columnName = dataRow["ColumnName"].ToString();
 
+                            // A name that comes twice, e.g. from a join, gets the column's position
+                            // appended, as the rows are filled by position
+                            if (dataTable.Columns[columnName] != null)
+                            {
+                                columnName += x.ToString();
+                            }
+
                             if (dataTable.Columns[columnName] == null)
                             {
                                 DataColumn  column = new DataColumn(columnName, (Type)dataRow["DataType"]);
@@ -153,7 +160,7 @@ namespace FenraTra.Functions
                             OLE_Command.ExecuteNonQuery();
                             buffer = string.Empty;
                         }
-                        else
+                        else if (itemChunk.ToUpperInvariant().Trim() != "GO")
                         {
                             buffer += itemChunk + "\n";
                         }
