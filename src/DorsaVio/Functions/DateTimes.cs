@@ -74,13 +74,13 @@ namespace DorsaVio.Functions
         public static string            _getFormatTime(DateTime dateTime)
         {
             string                      hour;
-            string                      minuteuter;
+            string                      minute;
             string                      second;
 
             try
             {
                 hour = dateTime.Hour.ToString();
-                minuteuter = dateTime.Minute.ToString();
+                minute = dateTime.Minute.ToString();
                 second = dateTime.Second.ToString();
 
                 if (hour.Length == 1)
@@ -88,9 +88,9 @@ namespace DorsaVio.Functions
                     hour = "0" + hour;
                 }
 
-                if (minuteuter.Length == 1)
+                if (minute.Length == 1)
                 {
-                    minuteuter = "0" + minuteuter;
+                    minute = "0" + minute;
                 }
 
                 if (second.Length == 1)
@@ -98,7 +98,7 @@ namespace DorsaVio.Functions
                     second = "0" + second;
                 }
 
-                return hour + ":" + minuteuter + ":" + second;
+                return hour + ":" + minute + ":" + second;
             }
             catch
             {
@@ -188,7 +188,7 @@ namespace DorsaVio.Functions
                                         month,
                                         day,
                                         hour,
-                                        minuteuter,
+                                        minute,
                                         second;
 
             string                      date,
@@ -237,7 +237,7 @@ namespace DorsaVio.Functions
                                 }
 
                                 hour        = Convert.ToInt32(time.Split(':')[0]);
-                                minuteuter  = Convert.ToInt32(time.Split(':')[1]);
+                                minute      = Convert.ToInt32(time.Split(':')[1]);
                                 second      = 0;
 
                                 if (time.Split(':').Length > 2)
@@ -246,7 +246,7 @@ namespace DorsaVio.Functions
                                 }
 
 
-                                value = new DateTime(year, month, day, hour, minuteuter, second, 0);
+                                value = new DateTime(year, month, day, hour, minute, second, 0);
                             }
                             else
                             {
