@@ -25,15 +25,15 @@ namespace DorsaVio.Functions
                     throw new ArgumentException(@"input darf nicht null und nicht leer sein");
                 }
 
-                MD5CryptoServiceProvider    X = new MD5CryptoServiceProvider();
+                MD5CryptoServiceProvider    md5 = new MD5CryptoServiceProvider();
                 byte[]                      binary = Encoding.UTF8.GetBytes(input);
                 StringBuilder               stringBuilder = new StringBuilder();
 
-                binary = X.ComputeHash(binary);
+                binary = md5.ComputeHash(binary);
 
                 foreach (byte item in binary)
                 {
-                    stringBuilder.Append(item.ToString("x2").ToLower());
+                    stringBuilder.Append(item.ToString("x2"));
                 }
 
                 value = stringBuilder.ToString();
@@ -99,11 +99,11 @@ namespace DorsaVio.Functions
 
                     using (MemoryStream memorystream = new MemoryStream(stream))
                     {
-                        using (CryptoStream encryptionstream = new CryptoStream(memorystream, aes.CreateDecryptor(), CryptoStreamMode.Read))
+                        using (CryptoStream decryptionstream = new CryptoStream(memorystream, aes.CreateDecryptor(), CryptoStreamMode.Read))
                         {
                             byte[]              bytes = new byte[stream.Length];
 
-                            encryptionstream.Read(bytes, 0, bytes.Length);
+                            decryptionstream.Read(bytes, 0, bytes.Length);
 
                             value = Encoding.Unicode.GetString(bytes);
                         }
