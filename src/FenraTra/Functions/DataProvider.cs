@@ -142,13 +142,13 @@ namespace FenraTra.Functions
             {
                 if (strSQLStatement != null && strSQLStatement.Trim() != "")
                 {
-                    SqlCommand              OLE_Command = new SqlCommand();
+                    SqlCommand              command = new SqlCommand();
 
 
                     connection = new SqlConnection(__sqlConnection);
                     connection.Open();
-                    OLE_Command.Connection = connection;
-                    OLE_Command.CommandType = CommandType.Text;
+                    command.Connection = connection;
+                    command.CommandType = CommandType.Text;
 
                     strSQLStatement += "\nGO";
 
@@ -156,8 +156,8 @@ namespace FenraTra.Functions
                     {
                         if (itemChunk.ToUpperInvariant().Trim() == "GO" && !string.IsNullOrEmpty(buffer))
                         {
-                            OLE_Command.CommandText = _prepareSQLQuery(buffer);
-                            OLE_Command.ExecuteNonQuery();
+                            command.CommandText = _prepareSQLQuery(buffer);
+                            command.ExecuteNonQuery();
                             buffer = string.Empty;
                         }
                         else if (itemChunk.ToUpperInvariant().Trim() != "GO")
