@@ -625,7 +625,7 @@ namespace DorsaVio.Functions
 					// The first tick comes after 10 ms; later ticks come every 50 ms. Each adds
 					// 0.1, so from 0 the fade reaches 1 in about 10 ticks, roughly 0.5 s.
 					timerImageAnimator.Interval = TimeSpan.FromMilliseconds(10);
-					timerImageAnimator.Tick += delegate (object s2, EventArgs e2)
+					timerImageAnimator.Tick += delegate (object sender, EventArgs e)
 					{
 						if (mediaElement.Opacity < 1)
 						{
