@@ -226,7 +226,7 @@ namespace DorsaVio.Functions
 							CheckBox itemCheckBox = (CheckBox)listItem;
 							if (itemCheckBox != null && itemCheckBox.Tag != null)
 							{
-								if (itemCheckBox.Tag.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
+								if (itemCheckBox.Tag.ToString().Trim().Equals(value.Trim(), stringComparison))
 								{
 									itemCheckBox.IsChecked = true;
 									existItem = true;
@@ -264,7 +264,7 @@ namespace DorsaVio.Functions
 						comboBox.SelectedIndex = -1;
 					}
 
-					if (comboBox != null && value != null && value.ToString() != null)
+					if (comboBox != null && value != null)
 					{
 						foreach (object listItem in comboBox.Items)
 						{
@@ -274,7 +274,7 @@ namespace DorsaVio.Functions
 								{
 									// Plain string items are compared trimmed, using the given
 									// comparison.
-									if (listItem.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
+									if (listItem.ToString().Trim().Equals(value.Trim(), stringComparison))
 									{
 										comboBox.SelectedItem = listItem;
 										break;
@@ -287,7 +287,7 @@ namespace DorsaVio.Functions
 									{
 										// The nested helper ComboBoxItem matches on Value, while
 										// the WPF ComboBoxItem below matches on Tag.
-										if (comboBoxItem.Value != null && comboBoxItem.Value.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
+										if (comboBoxItem.Value != null && comboBoxItem.Value.ToString().Trim().Equals(value.Trim(), stringComparison))
 										{
 											comboBox.SelectedItem = comboBoxItem;
 											break;
@@ -297,7 +297,7 @@ namespace DorsaVio.Functions
 								else if (listItem.GetType() == typeof(System.Windows.Controls.ComboBoxItem))
 								{
 									System.Windows.Controls.ComboBoxItem comboBoxItem = (System.Windows.Controls.ComboBoxItem)listItem;
-									if (comboBoxItem != null && comboBoxItem.Tag != null && comboBoxItem.Tag.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
+									if (comboBoxItem != null && comboBoxItem.Tag != null && comboBoxItem.Tag.ToString().Trim().Equals(value.Trim(), stringComparison))
 									{
 										comboBox.SelectedItem = comboBoxItem;
 										break;
@@ -306,7 +306,7 @@ namespace DorsaVio.Functions
 								else if (listItem.GetType() == typeof(System.Windows.Controls.CheckBox))
 								{
 									System.Windows.Controls.CheckBox itemCheckBox = (System.Windows.Controls.CheckBox)listItem;
-									if (itemCheckBox != null && itemCheckBox.Tag != null && itemCheckBox.Tag.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
+									if (itemCheckBox != null && itemCheckBox.Tag != null && itemCheckBox.Tag.ToString().Trim().Equals(value.Trim(), stringComparison))
 									{
 										// A matching CheckBox is ticked rather than selected, so
 										// SelectedIndex stays -1 and the fallback below can still
@@ -355,7 +355,7 @@ namespace DorsaVio.Functions
 						listBox.SelectedIndex = -1;
 					}
 
-					if (listBox != null && value != null && value.ToString() != null)
+					if (listBox != null && value != null)
 					{
 						foreach (object listItem in listBox.Items)
 						{
@@ -366,7 +366,7 @@ namespace DorsaVio.Functions
 								ComboBoxItem comboBoxItem = (ComboBoxItem)listItem;
 								if (comboBoxItem != null)
 								{
-									if (comboBoxItem.Value != null && comboBoxItem.Value.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
+									if (comboBoxItem.Value != null && comboBoxItem.Value.ToString().Trim().Equals(value.Trim(), stringComparison))
 									{
 										listBox.SelectedItems.Add(comboBoxItem);
 										break;
@@ -376,7 +376,7 @@ namespace DorsaVio.Functions
 							else if (listItem.GetType() == typeof(System.Windows.Controls.CheckBox))
 							{
 								System.Windows.Controls.CheckBox itemCheckBox = (System.Windows.Controls.CheckBox)listItem;
-								if (itemCheckBox.Tag != null && itemCheckBox.Tag.ToString().Trim().Equals(value.ToString()?.Trim(), stringComparison))
+								if (itemCheckBox.Tag != null && itemCheckBox.Tag.ToString().Trim().Equals(value.Trim(), stringComparison))
 								{
 									itemCheckBox.IsChecked = true;
 									break;
