@@ -5,7 +5,6 @@ namespace DorsaVio.Functions
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using System.Linq;
 
     #endregion
 
@@ -473,7 +472,7 @@ namespace DorsaVio.Functions
                                 // Splitting on the characters of NewLine splits on '\r' and '\n'
                                 // separately. So "a=1\r\nb=2\r\n" yields "a=1", "", "b=2", "", "".
                                 // The empty entries are dropped by the IsNullOrEmpty check below.
-                                string[] settings = appConfigSettings.Split(Environment.NewLine.ToCharArray()).ToArray();
+                                string[] settings = appConfigSettings.Split(Environment.NewLine.ToCharArray());
 
                                 if (settings != null && settings.Length > 0)
                                 {
@@ -582,7 +581,7 @@ namespace DorsaVio.Functions
                             {
                                 // Split the same way as in _init: the empty pieces between '\r'
                                 // and '\n' are skipped by the check below.
-                                string[] settings = userConfigSettings.Split(Environment.NewLine.ToCharArray()).ToArray();
+                                string[] settings = userConfigSettings.Split(Environment.NewLine.ToCharArray());
 
                                 if (settings != null && settings.Length > 0)
                                 {
@@ -1500,7 +1499,7 @@ namespace DorsaVio.Functions
                     {
                         if (settings.IndexOf(Environment.NewLine) > 0)
                         {
-                            foreach (string setting in settings.Split(Environment.NewLine.ToCharArray()).ToArray())
+                            foreach (string setting in settings.Split(Environment.NewLine.ToCharArray()))
                             {
                                 result.Add(setting);
                             }
@@ -1556,7 +1555,7 @@ namespace DorsaVio.Functions
 
                         if (drafts.Length > 0)
                         {
-                            string __draft = string.Empty;
+                            string sameFolderDraft = string.Empty;
 
                             foreach (string draft in drafts)
                             {
@@ -1565,16 +1564,16 @@ namespace DorsaVio.Functions
                                 // taken.
                                 if (!string.IsNullOrEmpty(draft) && Path.GetDirectoryName(draft) == Path.GetDirectoryName(filePath))
                                 {
-                                    __draft = draft;
+                                    sameFolderDraft = draft;
                                     break;
                                 }
                             }
 
-                            if (!string.IsNullOrEmpty(__draft))
+                            if (!string.IsNullOrEmpty(sameFolderDraft))
                             {
                                 // The entry is removed together with its trailing '|', which keeps
                                 // the list '|'-terminated.
-                                __defaultDraft = __defaultDraft.Replace(__draft + "|", "");
+                                __defaultDraft = __defaultDraft.Replace(sameFolderDraft + "|", "");
                             }
                         }
                     }
