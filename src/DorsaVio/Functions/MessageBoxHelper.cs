@@ -143,34 +143,34 @@ namespace DorsaVio.Functions
         /// </summary>
         public static CYDANO.XAML.ProgressBarDialog _showProgressBarDialog(string title, string message, string stateText, int stateValue)
         {
-            CYDANO.XAML.ProgressBarDialog __progressBarDialog = null;
+            CYDANO.XAML.ProgressBarDialog progressBarDialog = null;
             try
             {
-                __progressBarDialog = new CYDANO.XAML.ProgressBarDialog();
-                __progressBarDialog.Name = "ProgressBarDialog";
+                progressBarDialog = new CYDANO.XAML.ProgressBarDialog();
+                progressBarDialog.Name = "ProgressBarDialog";
 
-                __progressBarDialog.__title = _languageManager._getText(title, local: true);
-                __progressBarDialog.__message = _languageManager._getText(message, local: true);
-                __progressBarDialog.__stateText = _languageManager._getText(stateText, local: true);
-                __progressBarDialog.__stateValue = stateValue;
+                progressBarDialog.__title = _languageManager._getText(title, local: true);
+                progressBarDialog.__message = _languageManager._getText(message, local: true);
+                progressBarDialog.__stateText = _languageManager._getText(stateText, local: true);
+                progressBarDialog.__stateValue = stateValue;
 
-                __progressBarDialog.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
-                __progressBarDialog.Topmost = true;
-                __progressBarDialog.ShowInTaskbar = true;
+                progressBarDialog.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
+                progressBarDialog.Topmost = true;
+                progressBarDialog.ShowInTaskbar = true;
 
-                __progressBarDialog.Show();
-                __progressBarDialog.BringIntoView();
-                __progressBarDialog.UpdateLayout();
+                progressBarDialog.Show();
+                progressBarDialog.BringIntoView();
+                progressBarDialog.UpdateLayout();
                 // Invoking an empty delegate at Render priority makes the dialog paint before the
                 // calling UI-thread work continues.
-                __progressBarDialog.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, _emptyDelegate);
+                progressBarDialog.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, _emptyDelegate);
             }
             catch (Exception ex)
             {
                 ErrorHandling._writeToLogFile("MessageBoxHelper", "_showProgressBarDialog", ex);
             }
 
-            return __progressBarDialog;
+            return progressBarDialog;
         }
 
         public static DialogResult _showMessageBox(MessageBoxType messageBoxType, string title, string message, List<YoutTubeControlElement> youtTubeIDs)
