@@ -31,7 +31,7 @@ namespace DorsaVio.Functions
 			{
 				try
 				{
-					var jsonData = (List<ColumnSettings>)JsonConvert.DeserializeObject(columnsSettingsJson, typeof(List<ColumnSettings>));
+					var jsonData = JsonConvert.DeserializeObject<List<ColumnSettings>>(columnsSettingsJson);
 					if (jsonData != null)
 					{
 						if (jsonData.Count > 0)

@@ -395,7 +395,7 @@ namespace DorsaVio.Functions
         {
             // Divides by 1024 to the power of the enum's ordinal. For example, 1536 with KB
             // (ordinal 1) gives "1.50", with the separator taken from the current culture.
-            return (value / (double)Math.Pow(1024, (long)unit)).ToString("0.00");
+            return (value / Math.Pow(1024, (long)unit)).ToString("0.00");
         }
 
         public static List<string> _getEMailAddressesFromString(string value)

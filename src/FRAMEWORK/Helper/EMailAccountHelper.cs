@@ -50,7 +50,7 @@ namespace FRAMEWORK.Helper {
                     if (IO._existFile(filePath)) {
                         string stateData = IO._getFileStream(filePath);
                         if (!string.IsNullOrEmpty(stateData)) {
-                            result = (EMailAccountState)JsonConvert.DeserializeObject(stateData, typeof(EMailAccountState));
+                            result = JsonConvert.DeserializeObject<EMailAccountState>(stateData);
                         }
                     }
                 }
