@@ -60,12 +60,12 @@ namespace FRAMEWORK.Global {
                 // holds the rest. An empty input file creates no parts.
                 while (fileStream.Position < fileStream.Length) {
                     using (FileStream fileStreamOut = new FileStream(Path.Combine(ouputPath, Path.GetFileName(this._preparePathFileName(inputFile, position))), FileMode.Create, FileAccess.Write)) {
-                        var nRead = fileSize;
+                        var bytesLeft = fileSize;
                         int bytesRead;
                         byte[] buffer = new byte[Math.Min(fileSize, 1024 * 1024)];
-                        while (nRead > 0 && (bytesRead = fileStream.Read(buffer, 0, (int)Math.Min(nRead, buffer.Length))) > 0) {
+                        while (bytesLeft > 0 && (bytesRead = fileStream.Read(buffer, 0, (int)Math.Min(bytesLeft, buffer.Length))) > 0) {
                             fileStreamOut.Write(buffer, 0, bytesRead);
-                            nRead -= bytesRead;
+                            bytesLeft -= bytesRead;
                         }
                         position += 1;
                     }
@@ -123,7 +123,7 @@ namespace FRAMEWORK.Global {
                         var counter = 0;
                         byte[] buffer = new byte[1024];
                         using (FileStream fileIn = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Read)) {
-                            while ((counter = fileIn.Read(buffer, 0, 1024)) > 0) {
+                            while ((counter = fileIn.Read(buffer, 0, buffer.Length)) > 0) {
                                 fileStream.Write(buffer, 0, counter);
                             }
                         }
