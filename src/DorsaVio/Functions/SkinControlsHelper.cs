@@ -169,7 +169,6 @@ namespace DorsaVio.Functions
 					newColor = newColor.Replace("rgba(", "");
 					newColor = newColor.Replace("argb(", "");
 					newColor = newColor.Replace("rgb(", "");
-					newColor = newColor.Replace("rgb(", "");
 					newColor = newColor.Replace(");", "");
 					newColor = newColor.Replace(")", "");
 					newColor = newColor.Replace(";", ",");
