@@ -76,7 +76,6 @@ namespace DorsaVio.Functions
                                 // Makes all separators backslashes and collapses doubled ones, so
                                 // a name like "a/b" becomes a subfolder path.
                                 fileName = fileName.Replace("/", "\\").Replace(@"\\", @"\");
-                                FileInfo fi = new FileInfo(fileName);
 
                                 // Append mode with the system ANSI code page. Characters outside
                                 // that code page may not survive.
@@ -87,7 +86,7 @@ namespace DorsaVio.Functions
                                     w.Close();
                                 }
 
-                                fi = new FileInfo(fileName);
+                                FileInfo fi = new FileInfo(fileName);
                                 // Resets attributes such as read-only or hidden so later appends
                                 // and the trimming in _clearLog can rewrite the file.
                                 fi.Attributes = FileAttributes.Normal;
@@ -166,7 +165,7 @@ namespace DorsaVio.Functions
                         FileInfo fi = new FileInfo(fileName);
                         // With daysAfter 0, every file written before now is deleted. A negative
                         // value keeps files written up to that many days in the future.
-                        if (fi.LastWriteTime < DateTime.Now.AddDays(0 - daysAfter))
+                        if (fi.LastWriteTime < DateTime.Now.AddDays(-daysAfter))
                         {
                             fi.Delete();
                         }
