@@ -7,7 +7,7 @@ using static DorsaVio.Functions.MailManager;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 16: list-column settings per folder type.
+    /// List-column settings per folder type.
     /// </summary>
     public class ColumnSettingsTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Jobs 5 and 6: contact cards. Under Mono the consent dialog cannot open and answers Cancel.
+    /// Contact cards. Under Mono the consent dialog cannot open and answers Cancel.
     /// </summary>
     public class ContactTests : IDisposable
     {

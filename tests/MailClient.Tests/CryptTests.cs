@@ -5,7 +5,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 8: MD5, text with a password, and the computer-bound data and file format.
+    /// MD5, text with a password, and the computer-bound data and file format.
     /// </summary>
     public class CryptTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 20: SQL Server data access, on the SQL Server stand-in from stubs/ that the test starts
+    /// SQL Server data access, on the SQL Server stand-in from stubs/ that the test starts
     /// on a free loopback port.
     /// </summary>
     public class DataProviderTests : IDisposable

@@ -7,7 +7,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 9: dates and times. Each test sets the culture it depends on.
+    /// Dates and times. Each test sets the culture it depends on.
     /// </summary>
     public class DateTimesTests : IDisposable
     {

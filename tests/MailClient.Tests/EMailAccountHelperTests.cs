@@ -7,7 +7,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 12: save and load an account's state.
+    /// Save and load an account's state.
     /// </summary>
     public class EMailAccountHelperTests : IDisposable
     {

@@ -9,7 +9,7 @@ using static DorsaVio.Functions.MailManager;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Jobs 13 and 14: local folders of a type, and server folders matched to types.
+    /// Local folders of a type, and server folders matched to types.
     /// </summary>
     public class EMailFolderHelperTests : IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 15: the error log.
+    /// The error log.
     /// </summary>
     public class ErrorHandlingTests : IDisposable
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 11: split a file into numbered parts and merge them back.
+    /// Split a file into numbered parts and merge them back.
     /// </summary>
     public class FilesComposerTests : IDisposable
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 10: text and number formatting and conversion.
+    /// Text and number formatting and conversion.
     /// </summary>
     public class FormatTests : IDisposable
     {

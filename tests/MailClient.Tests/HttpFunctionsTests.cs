@@ -7,7 +7,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 19: download a file's bytes, from a loopback server the test starts.
+    /// Download a file's bytes, from a loopback server the test starts.
     /// </summary>
     public class HttpFunctionsTests
     {

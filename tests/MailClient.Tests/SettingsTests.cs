@@ -6,7 +6,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 7: settings through ConfigManager, encrypted in RunTime's Config folder.
+    /// Settings through ConfigManager, encrypted in RunTime's Config folder.
     /// </summary>
     public class SettingsTests : IDisposable
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace MailClient.Tests
 {
     /// <summary>
-    /// Job 17: the System.Drawing parts of the skin helpers.
+    /// The System.Drawing parts of the skin helpers.
     /// </summary>
     public class SkinControlsHelperTests
     {
